@@ -1,0 +1,10 @@
+namespace CloudStorage.Common.Diagnostics
+{
+    public interface ILogger
+    {
+        /// <summary>
+        /// Single logging entry point; implementations decide where trace text goes.
+        /// </summary>
+        void Trace(string sMessage);
+    }
+}
