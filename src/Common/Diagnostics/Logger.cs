@@ -20,16 +20,14 @@ namespace CloudStorage.Common.Diagnostics
         {
             if (c_oLogger != null)
             {
-                // Any exception from a logger ends the loop, so loggers after the failing one miss
-                // this message.
-                try
+                foreach (ILogger logger in Loggers)
                 {
-                    foreach (ILogger logger in Loggers)
+                    try
                     {
                         logger.Trace(sMessage);
                     }
+                    catch (Exception) { }
                 }
-                catch (Exception) { }
             }
         }
     }

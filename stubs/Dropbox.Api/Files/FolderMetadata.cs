@@ -1,0 +1,7 @@
+// Stand-in for Dropbox's SDK and service (see README.md).
+namespace Dropbox.Api.Files
+{
+    public class FolderMetadata : Metadata
+    {
+    }
+}
