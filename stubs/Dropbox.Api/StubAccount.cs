@@ -30,10 +30,7 @@ namespace Dropbox.Api
         /// </summary>
         internal Dictionary<string, string> ReadAccount()
         {
-            if (!File.Exists(m_sAccountFile))
-            {
-                throw new UnauthorizedAccessException("invalid_access_token");
-            }
+            CheckToken();
             Dictionary<string, string> cValues = new Dictionary<string, string>();
             foreach (string sLine in File.ReadAllLines(m_sAccountFile))
             {
@@ -51,8 +48,16 @@ namespace Dropbox.Api
         /// </summary>
         internal string LocalPath(string sPath)
         {
-            ReadAccount();
+            CheckToken();
             return Path.Combine(m_sFolder, sPath.TrimStart('/'));
+        }
+
+        private void CheckToken()
+        {
+            if (!File.Exists(m_sAccountFile))
+            {
+                throw new UnauthorizedAccessException("invalid_access_token");
+            }
         }
 
         internal string ExistingFile(string sPath)
