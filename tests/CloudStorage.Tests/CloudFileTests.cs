@@ -26,5 +26,15 @@ namespace CloudStorage.Tests
         {
             Assert.False(new CloudFile().LoadFile(Path.Combine(Path.GetTempPath(), "no-such-dir", "no-such-file")));
         }
+
+        [Fact]
+        public void SavingWithNoBytesKeepsTheExistingFile()
+        {
+            string sExisting = Path.GetTempFileName();
+            File.WriteAllBytes(sExisting, new byte[] { 1, 2, 3 });
+
+            Assert.False(new CloudFile().SaveFile(sExisting));
+            Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes(sExisting));
+        }
     }
 }

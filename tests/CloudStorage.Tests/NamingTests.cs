@@ -47,13 +47,15 @@ namespace CloudStorage.Tests
             Assert.Equal(oMade.getRemoteAbsolutePath(), oParsed.getRemoteAbsolutePath());
         }
 
-        [Fact]
-        public void LegacyTypeWordIsRead()
+        [Theory]
+        [InlineData("JobPhoto_D20261214102030_J42_C5.jpg", Type.Photo)]
+        [InlineData("JobVideo_D20261214102030_J42_C5.3gp", Type.Video)]
+        public void LegacyTypeWordIsRead(string sStored, Type eType)
         {
-            CloudFileName oParsed = new CloudFileName("JobPhoto_D20261214102030_J42_C5.jpg");
+            CloudFileName oParsed = new CloudFileName(sStored);
 
             Assert.True(oParsed.isValid());
-            Assert.Equal(Type.Photo, oParsed.FileType);
+            Assert.Equal(eType, oParsed.FileType);
             Assert.Equal("/Company5/Active/Job42/JobPhotos/", oParsed.FilePath);
         }
 

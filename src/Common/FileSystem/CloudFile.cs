@@ -89,7 +89,7 @@ namespace CloudStorage.Common.FileSystem
         }
 
         /// <summary>
-        /// Overwrites or creates the file. With no bytes loaded, Write throws, which is caught, so
+        /// Overwrites or creates the file. With no bytes loaded, the file is left untouched and
         /// the result is false.
         /// </summary>
         public bool SaveFile(String sAbsoluteFileName)
@@ -100,9 +100,11 @@ namespace CloudStorage.Common.FileSystem
             {
                 try
                 {
-                    // The stream is not in a using block, so an exception in Write leaves it
-                    // undisposed until finalization.
-                    FileStream fs = new FileStream(sAbsoluteFileName, FileMode.Create, System.IO.FileAccess.Write);
+                    if (m_byBytes == null)
+                    {
+                        throw new InvalidOperationException("No bytes loaded");
+                    }
+                    using FileStream fs = new FileStream(sAbsoluteFileName, FileMode.Create, System.IO.FileAccess.Write);
                     fs.Write(m_byBytes, 0, m_byBytes.Length);
                     fs.Flush();
                     fs.Close();

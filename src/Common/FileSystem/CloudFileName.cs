@@ -504,7 +504,7 @@ namespace CloudStorage.Common.FileSystem
 			{
 				m_eFiletype = CloudFileNameTypeEnum.Photo;
 			}
-			else if (sType.StartsWith(FILE_NAME_VIDEO))
+			else if (sType.StartsWith(FILE_NAME_VIDEO) || sType.StartsWith(FILE_NAME_JOB_VIDEO_LEGACY))
 			{
 				m_eFiletype = CloudFileNameTypeEnum.Video;
 			}
