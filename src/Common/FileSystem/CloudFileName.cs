@@ -466,7 +466,7 @@ namespace CloudStorage.Common.FileSystem
 
 			// Everything up to and including the last '/' is kept as the path, so m_sPath ends
 			// with '/' whenever a slash is present.
-			int iLastSlash = sFilename.LastIndexOf("/");
+			int iLastSlash = sFilename.LastIndexOf(FOLDER_DELIMITER);
 			if (iLastSlash >= 0)
 			{
 				m_sPath = sFilename.Substring(0, iLastSlash + 1);
@@ -481,12 +481,12 @@ namespace CloudStorage.Common.FileSystem
 			Logger.Trace("[CloudFileName:parseFilename] m_sFilename=" + m_sFilename);
 			Logger.Trace("[CloudFileName:parseFilename] Initial m_sPath=" + m_sPath);
 
-			char[] charDot = ".".ToCharArray();
+			char[] charDot = FILE_EXTENSION_DELIMITER.ToCharArray();
 			string[] xarrDotted = Utils.forceString(m_sFilename).Split(charDot);
 			List<string> arrDotted = new List<string>();
 			arrDotted = Utils.PopulateList(arrDotted, xarrDotted, 2);
 
-			char[] charUnderscored = "_".ToCharArray();
+			char[] charUnderscored = FILE_DELIMITER.ToCharArray();
 			string[] xarrUnderscored = Utils.forceString(arrDotted[0]).Split(charUnderscored);
 			List<string> arrUnderscored = new List<string>();
 			arrUnderscored = Utils.PopulateList(arrUnderscored, xarrUnderscored, -1);

@@ -211,7 +211,7 @@ namespace CloudStorage.Dropbox.StorageProvider
 											   m_oDropBoxInitializer.TemporaryID);
 			// The name is cut at the first '.', so "abc.jpg" gives "abc"; a name with no '.' makes
 			// IndexOf return -1 and Substring throws.
-			string sFileName = oCloudFileName.FileName.Substring(0, oCloudFileName.FileName.IndexOf("."));
+			string sFileName = oCloudFileName.FileName.Substring(0, oCloudFileName.FileName.IndexOf(CloudFolderName.FILE_EXTENSION_DELIMITER));
 			return sFileName;
 		}
 
