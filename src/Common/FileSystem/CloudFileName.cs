@@ -595,8 +595,7 @@ namespace CloudStorage.Common.FileSystem
 					{
 						// Any field starting with 'D' counts as a valid date once stringToDate
 						// returns, whatever the value.
-						DateTime dDate = Utils.stringToDate(sFieldValue, true);
-						m_dDate = dDate;
+						m_dDate = Utils.stringToDate(sFieldValue, true);
 						bValidDate = true;
 					}
 					else if (sField.StartsWith(FILE_NAME_PREFIX_MASTER))

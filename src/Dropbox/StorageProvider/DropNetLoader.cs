@@ -270,16 +270,14 @@ namespace CloudStorage.Dropbox.StorageProvider
 		{
 			DropboxStorageProvider oProvider = null;
 			System.Collections.Generic.List<string> oURLs = new System.Collections.Generic.List<string>();
-			System.Collections.Generic.List<string> oList;
 
 			Logger.Trace("[DropNetLoader:GetFileListFromDropbox] oCloudFolderName=" + oCloudFolderName);
 			oProvider = await GetDropboxProvider();
 			if (oProvider != null)
 			{
-				oList = await oProvider.ListShareURLs(oCloudFolderName, bRecursive, bDirectDownload);
 				// If the provider returns null the caller receives null, because the empty list is
 				// replaced unconditionally.
-				oURLs = oList;
+				oURLs = await oProvider.ListShareURLs(oCloudFolderName, bRecursive, bDirectDownload);
 			}
 			Logger.Trace("[DropNetLoader:GetFileURLFromDropbox] oURLs=" + oURLs);
 			return oURLs;
@@ -289,15 +287,13 @@ namespace CloudStorage.Dropbox.StorageProvider
 		{
 			DropboxStorageProvider oProvider = null;
 			System.Collections.Generic.List<byte[]> oThumbnails = new System.Collections.Generic.List<byte[]>();
-			System.Collections.Generic.List<byte[]> oList;
 
 			Logger.Trace("[DropNetLoader:GetFileListFromDropbox] oCloudFolderName=" + oCloudFolderName);
 			oProvider = await GetDropboxProvider();
 			if (oProvider != null)
 			{
-				oList = await oProvider.ListFileThumbnails(oCloudFolderName, bRecursive);
 				// Same as for share links: a null from the provider replaces the empty list.
-				oThumbnails = oList;
+				oThumbnails = await oProvider.ListFileThumbnails(oCloudFolderName, bRecursive);
 			}
 			Logger.Trace("[DropNetLoader:GetFileURLFromDropbox] oThumbnails=" + oThumbnails);
 			return oThumbnails;
