@@ -99,7 +99,7 @@ namespace CloudStorage.Dropbox.StorageProvider
 					foreach (string sURL in oURLs)
 					{
 						// Each entry is logged with its position, starting at 0.
-						Logger.Trace("[DropNetLoader:DumpURLs] " + sLabel + " sURLs(" + i + "}=" + sURL);
+						Logger.Trace("[DropNetLoader:DumpURLs] " + sLabel + " sURLs(" + i + ")=" + sURL);
 						i++;
 					}
 				}
@@ -271,7 +271,7 @@ namespace CloudStorage.Dropbox.StorageProvider
 			DropboxStorageProvider oProvider = null;
 			System.Collections.Generic.List<string> oURLs = new System.Collections.Generic.List<string>();
 
-			Logger.Trace("[DropNetLoader:GetFileListFromDropbox] oCloudFolderName=" + oCloudFolderName);
+			Logger.Trace("[DropNetLoader:GetFileURLsFromDropbox] oCloudFolderName=" + oCloudFolderName);
 			oProvider = await GetDropboxProvider();
 			if (oProvider != null)
 			{
@@ -279,7 +279,7 @@ namespace CloudStorage.Dropbox.StorageProvider
 				// replaced unconditionally.
 				oURLs = await oProvider.ListShareURLs(oCloudFolderName, bRecursive, bDirectDownload);
 			}
-			Logger.Trace("[DropNetLoader:GetFileURLFromDropbox] oURLs=" + oURLs);
+			Logger.Trace("[DropNetLoader:GetFileURLsFromDropbox] oURLs=" + oURLs);
 			return oURLs;
 		}
 
@@ -288,14 +288,14 @@ namespace CloudStorage.Dropbox.StorageProvider
 			DropboxStorageProvider oProvider = null;
 			System.Collections.Generic.List<byte[]> oThumbnails = new System.Collections.Generic.List<byte[]>();
 
-			Logger.Trace("[DropNetLoader:GetFileListFromDropbox] oCloudFolderName=" + oCloudFolderName);
+			Logger.Trace("[DropNetLoader:GetThumbnailsFromDropbox] oCloudFolderName=" + oCloudFolderName);
 			oProvider = await GetDropboxProvider();
 			if (oProvider != null)
 			{
 				// Same as for share links: a null from the provider replaces the empty list.
 				oThumbnails = await oProvider.ListFileThumbnails(oCloudFolderName, bRecursive);
 			}
-			Logger.Trace("[DropNetLoader:GetFileURLFromDropbox] oThumbnails=" + oThumbnails);
+			Logger.Trace("[DropNetLoader:GetThumbnailsFromDropbox] oThumbnails=" + oThumbnails);
 			return oThumbnails;
 		}
 
