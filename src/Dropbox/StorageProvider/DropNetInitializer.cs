@@ -43,10 +43,7 @@ namespace CloudStorage.Dropbox.StorageProvider
             set { m_sMasterJobID = value; }
         }
 
-        /// <summary>
-        /// The field name differs in casing from the JobID property but backs it all the same.
-        /// </summary>
-        private string m_sJobId;
+        private string m_sJobID;
 
 
         /// <summary>
@@ -55,8 +52,8 @@ namespace CloudStorage.Dropbox.StorageProvider
         /// <value>The job identifier.</value>
         public string JobID
         {
-            get { return m_sJobId; }
-            set { m_sJobId = value; }
+            get { return m_sJobID; }
+            set { m_sJobID = value; }
         }
 
         /// <summary>

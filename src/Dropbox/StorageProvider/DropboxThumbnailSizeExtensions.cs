@@ -10,7 +10,7 @@ namespace CloudStorage.Dropbox.StorageProvider
     public static class DropboxThumbnailSizeExtensions
     {
         /// <summary>
-        /// Converts the native.
+        /// Converts to the native thumbnail size.
         /// </summary>
         /// <param name="eThumbnailSize">Size of the thumbnail.</param>
         /// <returns>ThumbnailSize.</returns>
@@ -18,7 +18,7 @@ namespace CloudStorage.Dropbox.StorageProvider
         {
             // Starts at the 64x64 native size so any value with no case below, including an
             // undefined cast integer, falls back to medium without throwing.
-            ThumbnailSize eReturn = ThumbnailSize.W64h64.Instance;
+            ThumbnailSize oReturn = ThumbnailSize.W64h64.Instance;
 
             // Each case maps one program size to one native size: Small 32x32, Medium 64x64, Large
             // 128x128, ExtraLarge 640x480, ExtraLarge2 1024x768.
@@ -26,32 +26,32 @@ namespace CloudStorage.Dropbox.StorageProvider
             {
                 case DropboxThumbnailSize.Small:
                     {
-                        eReturn = ThumbnailSize.W32h32.Instance;
+                        oReturn = ThumbnailSize.W32h32.Instance;
                         break;
                     }
                 case DropboxThumbnailSize.Medium:
                     {
-                        eReturn = ThumbnailSize.W64h64.Instance;
+                        oReturn = ThumbnailSize.W64h64.Instance;
                         break;
                     }
                 case DropboxThumbnailSize.Large:
                     {
-                        eReturn = ThumbnailSize.W128h128.Instance;
+                        oReturn = ThumbnailSize.W128h128.Instance;
                         break;
                     }
                 case DropboxThumbnailSize.ExtraLarge:
                     {
-                        eReturn = ThumbnailSize.W640h480.Instance;
+                        oReturn = ThumbnailSize.W640h480.Instance;
                         break;
                     }
                 case DropboxThumbnailSize.ExtraLarge2:
                     {
-                        eReturn = ThumbnailSize.W1024h768.Instance;
+                        oReturn = ThumbnailSize.W1024h768.Instance;
                         break;
                     }
             }
 
-            return eReturn;
+            return oReturn;
         }
     }
 }
